@@ -34,7 +34,7 @@ public class GameManager : MonoBehaviour
     // Corotina: Função especial que baixa dados sem travar o jogo
     System.Collections.IEnumerator BaixarDialogos()
     {
-        UnityWebRequest request = UnityWebRequest.Get(urlDialogo);
+        using UnityWebRequest request = UnityWebRequest.Get(urlDialogo);
         yield return request.SendWebRequest(); // Espera o download terminar
 
         if (request.result == UnityWebRequest.Result.Success)

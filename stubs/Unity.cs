@@ -99,7 +99,7 @@ namespace UnityEngine.Networking
         public string text;
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         public enum Result { InProgress, Success, ConnectionError }
 
@@ -132,6 +132,10 @@ namespace UnityEngine.Networking
                 error = e.Message;
             }
             return this;
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
