@@ -42,11 +42,14 @@ public class GameManager : MonoBehaviour
             // O Unity transforma o JSON em um objeto DialogoData automaticamente
             dialogoDaCena = JsonUtility.FromJson<DialogoData>(request.downloadHandler.text);
             // Clicks are ignored until this flag is set, so AvancarDialogo never runs on a null
-            // dialogoDaCena.
-            dialogoPronto = true;
+            // dialogoDaCena or on one without lines.
+            dialogoPronto = dialogoDaCena.todasAsLinhas?.Length > 0;
             
             painelDeDialogo.SetActive(true);
-            MostrarDialogo();
+            if (dialogoPronto)
+            {
+                MostrarDialogo();
+            }
         }
         else
         {

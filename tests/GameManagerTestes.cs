@@ -14,10 +14,10 @@ public class GameManagerTestes
         + "{\"nome\":\"Ana\",\"frase\":\"Oi!\",\"nomeImagemFundo\":\"praia\",\"nomeImagemPersonagem\":\"ana\"},"
         + "{\"nome\":\"Bia\",\"frase\":\"Tchau.\",\"nomeImagemFundo\":\"\",\"nomeImagemPersonagem\":\"\"}]}";
 
-    static GameManager Iniciar(string proximaCena = null, string url = null)
+    static GameManager Iniciar(string proximaCena = null, string url = null, string json = Json)
     {
         string arquivo = Path.GetTempFileName();
-        File.WriteAllText(arquivo, Json);
+        File.WriteAllText(arquivo, json);
         Directory.CreateDirectory("Resources/Imagens");
         Directory.CreateDirectory("Resources/Avatares");
         File.WriteAllText("Resources/Imagens/praia.png", "");
@@ -96,7 +96,7 @@ public class GameManagerTestes
     }
 
     [Fact]
-    public void UrlQueNaoCarregaMostraOErroEOCliqueNaoMudaNada()
+    public void UrlQueNaoCarregaOuJsonSemLinhasNaoAvancaNoClique()
     {
         GameManager jogo = Iniciar(url: "file:///nao-existe.json");
         string erro = jogo.dialogoTexto.text;
@@ -106,5 +106,10 @@ public class GameManagerTestes
         Assert.StartsWith("ERRO AO CARREGAR: ", erro);
         Assert.True(jogo.painelDeDialogo.activeSelf);
         Assert.Equal(erro, jogo.dialogoTexto.text);
+
+        // Um JSON sem linhas não quebra e o clique não avança
+        jogo = Iniciar(json: "{}");
+        Clicar(jogo);
+        Assert.True(jogo.painelDeDialogo.activeSelf);
     }
 }
